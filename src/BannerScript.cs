@@ -17,7 +17,7 @@ public class BannerScript : touchControl {
 	}
 	
 	void Update () {
-		if (touchControl.OnTouchDown(gameObject.guiTexture)) {
+		if (OnTouchDown(gameObject.guiTexture)) {
 			openLinkInBrowser();
 			// Forcing the state to up stops one press from opening the browser on every frame.
 			tState = touchControl.touchStates.up;

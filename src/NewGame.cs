@@ -12,9 +12,9 @@ public class NewGame : touchControl {
 	
 	void Update () {
 		// Touch press dims the button; a release anywhere triggers the action.
-		if (touchControl.OnTouchDown(gameObject.guiTexture)) {
+		if (OnTouchDown(gameObject.guiTexture)) {
 			changeToOverColor();
-		} else if (touchControl.OnTouchUp()) {
+		} else if (OnTouchUp()) {
 			changeToNormalColor();
 			goToMainMenuNewGame();
 		}

@@ -12,9 +12,9 @@ public class facebookConnect : touchControl {
 	
 	void Update () {
 		// Release is not tied to this button, so any touch-up after a press starts the login.
-		if (touchControl.OnTouchDown(gameObject.guiTexture)) {
+		if (OnTouchDown(gameObject.guiTexture)) {
 			changeToOverColor();
-		} else if (touchControl.OnTouchUp()) {
+		} else if (OnTouchUp()) {
 			changeToNormalColor();
 			goToShareOnFacebook();
 		}
