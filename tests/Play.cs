@@ -1,0 +1,43 @@
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+
+/// <summary>Plays the game through the host, as `dotnet run --project example` does, and returns what it printed.</summary>
+static class Play
+{
+	public static string Game(params string[] commands) { return Game("es-ES", 480, 320, commands); }
+
+	public static string Game(string culture, int width, int height, params string[] commands)
+	{
+		TextWriter console = System.Console.Out;
+		CultureInfo ui = CultureInfo.CurrentUICulture;
+		StringWriter output = new StringWriter();
+		System.Console.SetOut(output);
+		try {
+			CultureInfo.CurrentUICulture = new CultureInfo(culture);
+			// A new process starts with these; the tests share one.
+			GameControl.Instructions = true;
+			GameControl.onLevel = 1;
+			GameControl.nPlayers = 1;
+			GameControl.collidersReady = true;
+			GameControl.idxGamePlayInstText = 0;
+			GameControl.initialBallPlaced = false;
+			Host host = new Host(width, height);
+			Host.Show();
+			foreach (string c in commands) host.Run(c);
+		} finally {
+			System.Console.SetOut(console);
+			CultureInfo.CurrentUICulture = ui;
+		}
+		return output.ToString();
+	}
+
+	/// <summary>The text of the last screen that `show` printed.</summary>
+	public static string LastScreen(string output) { return output.Substring(output.LastIndexOf("== screen ==")); }
+
+	public static GameObject Object(string name)
+	{
+		foreach (GameObject go in Scene.Objects()) if (go.name == name) return go;
+		return null;
+	}
+}
