@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -56,5 +58,147 @@ public class JobTests
 		Assert.Contains("HoleText: Hoyo: 1", hole);
 		Assert.Contains("PlayerText: Jugador: Jugador 1", hole);
 		Assert.Equal(1, GameControl.onLevel);
+	}
+}
+
+public class RoundTests
+{
+	static GameObject Ball() { return GameObject.FindWithTag("tBall"); }
+
+	[Fact]
+	public void InstructionPagesComeBeforeAndAfterTheFirstPlacementOnly()
+	{
+		string output = Play.Game("tap PlayNow", "wait 2.1", "show", "tap NavForward", "show", "tap NavForward", "show",
+			"tap NavForward", "show", "tap Tee", "show");
+		string[] screens = output.Split("== screen ==");
+		for (int page = 0; page < 3; page++) {
+			Assert.Contains("[GamePlayInst] es_gamePlayInst" + page, screens[2 + page]);
+			Assert.Contains("[NavForward]", screens[2 + page]);
+		}
+		Assert.DoesNotContain("[GamePlayInst]", screens[5]);
+		Assert.Contains("[PlaceBall] es_placeBallFirst", screens[5]);
+		Assert.Contains("[GamePlayInst] es_gamePlayInst3", screens[6]);
+		Assert.True(Ball().rigidbody.isKinematic);
+
+		output = Play.Game("tap PlayNow", "wait 2.1", "tap NavForward", "tap NavForward", "tap NavForward", "tap Tee",
+			"tap NavForward", "show", "enter Hole", "tap ScoreContinue", "wait 1.1", "show");
+		screens = output.Split("== screen ==");
+		Assert.DoesNotContain("[GamePlayInst]", screens[2]);
+		Assert.False(GameControl.Instructions);
+		Assert.DoesNotContain("[GamePlayInst]", screens[3]);
+		Assert.Contains("[PlaceBall] es_placeBall", screens[3]);
+		Assert.Contains("HoleText: Hoyo: 2", screens[3]);
+	}
+
+	[Fact]
+	public void TouchOnTheTeeShowsTheMagnifierPlacesTheBallAndReleasesIt()
+	{
+		Play.Game("tap Instructions", "tap Inst-Toggle", "tap Back", "tap PlayNow", "wait 2.1");
+		Assert.Equal(100, Ball().transform.position.x);
+		Play.Game(Play.Released());
+		Assert.Equal("lupaBall", Play.Object("lupa_placeball").guiTexture.texture.name);
+		Assert.False(Play.Object("lupa_placeball").active);
+		Vector3 p = Ball().transform.position;
+		Assert.Equal(new[] { -2f, 0.06f, -1f }, new[] { p.x, p.y, p.z });
+		Assert.False(Ball().rigidbody.isKinematic);
+		Assert.True(Ball().GetComponent<BallBehaviour>().bactive);
+		Assert.False(Play.Object("Tee").active);
+		Assert.False(Play.Object("PlaceBall").active);
+	}
+
+	[Fact]
+	public void DragOnTheBallAimsAndTheReleaseStrikesOnceUpToTheStrokeLimit()
+	{
+		Play.Game(Play.Released("drag Ball 0 -70"));
+		Assert.Equal("palo9", Play.Object("Palo").renderer.material.name);
+		Assert.Equal("flecha9", Play.Object("Flecha").renderer.material.name);
+		string output = Play.Game(Play.Released("drag Ball 0 -70", "wait 0.3", "show"));
+		Assert.Equal(2, output.Split("Sound: putt").Length);
+		Assert.Contains("StrokeText: Golpes: 1", Play.LastScreen(output));
+		Assert.True(Ball().transform.position.z > -1);
+
+		Play.Game(Play.Released("drag Ball 0 -10", "wait 0.3", "hit Wall"));
+		Assert.True(Ball().rigidbody.velocity.z < 0);
+
+		List<string> shots = new List<string>();
+		for (int i = 0; i < 7; i++) shots.AddRange(new[] { "drag Ball 0 -7", "wait 5" });
+		shots.Add("show");
+		string limit = Play.LastScreen(Play.Game(Play.Released(shots.ToArray())));
+		Assert.Contains("StrokeText: Golpes: 7", limit);
+		Assert.Contains("[Strokes] es_strokesWindow", limit);
+		Assert.Contains("[StrokesContinue]", limit);
+		Assert.Contains("[StrokesScore]", limit);
+		Assert.Contains("ball: none", limit);
+	}
+
+	[Fact]
+	public void SinkingShowsTheLabelAndTheScorecardColoursEachHoleAgainstPar()
+	{
+		List<string> play = new List<string> { "send MainCamera addStroke", "enter Hole", "show", "tap ScoreContinue", "wait 0.5", "show", "wait 0.6" };
+		play.AddRange(Play.Repeat("send MainCamera addStroke", 3));
+		play.AddRange(new[] { "enter Hole", "tap ScoreContinue", "wait 1.1" });
+		play.AddRange(Play.Repeat("send MainCamera addStroke", 3));
+		play.AddRange(new[] { "enter Hole", "tap ScoreCard", "show" });
+		string output = Play.Game(Play.Released(play.ToArray()));
+		string[] screens = output.Split("== screen ==");
+		Assert.Contains("Sound: sink", screens[1]);
+		Assert.Contains("ScoreClassText: ¡Hoyo en uno!", screens[2]);
+		Assert.Contains("[ScoreContinue]", screens[2]);
+		Assert.Contains("[ScoreCard]", screens[2]);
+		Assert.Equal(0f, Play.Object("level3").transform.position.x);
+		Assert.Null(Play.Object("level1"));
+		Assert.Null(Play.Object("level2"));
+
+		string card = Play.LastScreen(output);
+		Assert.Contains("[scorCardContinuebutton]", card);
+		GameObject row = GameObject.FindWithTag("tScore").transform.FindChild("ScorePlayer1").gameObject;
+		string[] expected = { "1", "3", "3", "" };
+		Color[] colours = { Color.green, Color.red, Color.white };
+		for (int h = 1; h <= 4; h++) {
+			GUIText t = row.transform.FindChild("h" + h).guiText;
+			Assert.Equal(expected[h - 1], t.text);
+			if (h < 4) Assert.Equal(colours[h - 1], t.material.color);
+			else Assert.False(t.gameObject.active);
+		}
+		Assert.Equal("7", row.transform.FindChild("total").guiText.text);
+		Assert.Equal("hole0", Play.Object("Hole").renderer.material.name);
+	}
+
+	[Fact]
+	public void HazardsSplashAndPenalizeSlowAndPushTheBall()
+	{
+		string output = Play.Game(Play.Released("enter Water", "show", "wait 0.4", "show", "tap SplashContinue", "show", "tap Tee"));
+		string[] screens = output.Split("== screen ==");
+		Assert.Contains("Sound: splash", screens[1]);
+		Assert.DoesNotContain("[Splash] es_splashWindow", screens[2]);
+		Assert.Contains("[Splash] es_splashWindow", screens[3]);
+		Assert.Contains("[SplashContinue]", screens[3]);
+		Assert.Contains("StrokeText: Golpes: 1", screens[4]);
+		Assert.Contains("[PlaceBall]", screens[4]);
+		Assert.False(Ball().rigidbody.isKinematic);
+
+		output = Play.LastScreen(Play.Game(Play.Released("enter OffCourse", "show")));
+		Assert.Contains("[OffCourse] es_offCourseWindow", output);
+		Assert.Contains("ball: none", output);
+		output = Play.Game(Play.Released("enter OffCourse", "tap OffContinue", "tap Tee", "show"));
+		Assert.Contains("StrokeText: Golpes: 1", Play.LastScreen(output));
+
+		Play.Game(Play.Released("enter Sand"));
+		Assert.Equal(17f, Ball().rigidbody.drag);
+		Play.Game(Play.Released("enter Sand", "leave Sand"));
+		Assert.Equal(0.7f, Ball().rigidbody.drag);
+
+		Play.Game(Play.Released("wait 0.5"));
+		GameObject squirrel = GameObject.FindWithTag("tArdilla");
+		float x = squirrel.transform.position.x, scale = squirrel.transform.localScale.x;
+		Play.Game(Play.Released("wait 2"));
+		Assert.NotEqual(x, GameObject.FindWithTag("tArdilla").transform.position.x);
+		Assert.NotEqual(scale, GameObject.FindWithTag("tArdilla").transform.localScale.x);
+		Play.Game(Play.Released("hit Squirrel"));
+		Assert.InRange(Mathf.Abs(Ball().rigidbody.velocity.x), 0.58f, 0.6f);
+
+		output = Play.Game(Play.Released(Play.Repeat("send MainCamera DebugNext", 5).Concat(new[] { "tap Tee", "hit Ramp" }).ToArray()));
+		Assert.Contains("hola", output);
+		Assert.InRange(Ball().rigidbody.velocity.x, 0.98f, 1f);
 	}
 }

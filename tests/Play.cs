@@ -32,6 +32,23 @@ static class Play
 		return output.ToString();
 	}
 
+	/// <summary>Instructions off in the menu, Play Now, the ball placed on hole 1's tee and released; then the given commands.</summary>
+	public static string[] Released(params string[] then)
+	{
+		string[] start = { "tap Instructions", "tap Inst-Toggle", "tap Back", "tap PlayNow", "wait 2.1", "tap Tee" };
+		string[] all = new string[start.Length + then.Length];
+		start.CopyTo(all, 0);
+		then.CopyTo(all, start.Length);
+		return all;
+	}
+
+	public static string[] Repeat(string command, int times)
+	{
+		string[] all = new string[times];
+		for (int i = 0; i < times; i++) all[i] = command;
+		return all;
+	}
+
 	/// <summary>The text of the last screen that `show` printed.</summary>
 	public static string LastScreen(string output) { return output.Substring(output.LastIndexOf("== screen ==")); }
 

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -57,5 +59,100 @@ public class RulesTests
 		p.reset(3, "Jogador");
 		Assert.Equal(0, p.getTotalScore());
 		Assert.Equal("Jogador 3", p.getName());
+	}
+}
+
+/// <summary>The rules that a round rests on, played through the host.</summary>
+public class RoundRulesTests
+{
+	static string Sink(int par, int strokes)
+	{
+		List<string> play = new List<string>();
+		if (par == 2) play.Add("send MainCamera DebugNext");
+		play.AddRange(Play.Repeat("send MainCamera addStroke", strokes));
+		play.AddRange(new[] { "enter Hole", "show" });
+		return Play.LastScreen(Play.Game(Play.Released(play.ToArray())));
+	}
+
+	[Theory]
+	[InlineData(3, 1, "¡Hoyo en uno!", "")]
+	[InlineData(2, 2, "Par!", "")]
+	[InlineData(3, 2, "Birdie!", "Un golpe bajo par")]
+	[InlineData(2, 3, "Bogey!", "Un golpe sobre par")]
+	[InlineData(3, 3, "Par!", "")]
+	[InlineData(3, 4, "Bogey!", "Un golpe sobre par")]
+	public void ScoreClassLabelsStrokesAgainstPar(int par, int strokes, string label, string sub)
+	{
+		string screen = Sink(par, strokes);
+		Assert.Contains("ParText: Par: " + par, screen);
+		Assert.Contains("ScoreClassText: " + label + "\n", screen);
+		Assert.Contains("ScoreClassText2: " + sub + "\n", screen);
+		Assert.Contains("[ScoreContinue]", screen);
+		Assert.DoesNotContain("[scorCardContinuebutton]", screen);
+	}
+
+	[Theory]
+	[InlineData(2, 4)]
+	[InlineData(3, 5)]
+	public void ScoreClassOpensTheScorecardWithoutScoreButtonsPastBogey(int par, int strokes)
+	{
+		string screen = Sink(par, strokes);
+		Assert.DoesNotContain("ScoreClassText", screen);
+		Assert.DoesNotContain("[ScoreContinue]", screen);
+		Assert.Contains("[scorCardContinuebutton]", screen);
+		Assert.Contains("total: " + strokes, screen);
+	}
+
+	[Fact]
+	public void ContinueGoesToTheNextPlayerThenTheNextHoleThenTheFinalCard()
+	{
+		string next = Play.LastScreen(Play.Game(Play.Released("send MainCamera setNumberOfPlayers 2", "send MainCamera addStroke",
+			"enter Hole", "tap ScoreContinue", "show")));
+		Assert.Contains("PlayerText: Jugador: Jugador 2", next);
+		Assert.Contains("HoleText: Hoyo: 1", next);
+		Assert.Contains("[PlaceBall]", next);
+
+		string hole = Play.LastScreen(Play.Game(Play.Released("send MainCamera addStroke", "enter Hole", "tap ScoreContinue", "wait 1.1", "show")));
+		Assert.Contains("PlayerText: Jugador: Jugador 1", hole);
+		Assert.Contains("HoleText: Hoyo: 2", hole);
+
+		string final = Play.LastScreen(Play.Game(Play.Released("send MainCamera DebugPrevious", "send MainCamera addStroke",
+			"enter Hole", "tap ScoreContinue", "show")));
+		Assert.Contains("[NewGame]", final);
+		Assert.Contains("[Facebook]", final);
+		Assert.Contains("h18: 1", final);
+		Assert.Equal(18, GameControl.onLevel);
+	}
+
+	[Fact]
+	public void SixStrokesLeaveTheStoppedBallInPlay()
+	{
+		List<string> play = new List<string>(Play.Repeat("send MainCamera addStroke", 5));
+		play.AddRange(new[] { "drag Ball 0 -7", "wait 5", "show" });
+		string screen = Play.LastScreen(Play.Game(Play.Released(play.ToArray())));
+		Assert.Contains("StrokeText: Golpes: 6", screen);
+		Assert.DoesNotContain("[Strokes]", screen);
+		Assert.True(GameObject.FindWithTag("tBall").rigidbody.IsSleeping());
+	}
+
+	[Fact]
+	public void ShotPowerFollowsTheDragUpTo70Pixels()
+	{
+		Play.Game(Play.Released("drag Ball 0 -35"));
+		Assert.Equal("palo4", Play.Object("Palo").renderer.material.name);
+		Play.Game(Play.Released("drag Ball 0 -35", "wait 0.2"));
+		Assert.InRange(GameObject.FindWithTag("tBall").rigidbody.velocity.z, 3.3f, 3.75f);
+		Play.Game(Play.Released("drag Ball 140 0", "wait 0.3"));
+		Assert.InRange(GameObject.FindWithTag("tBall").rigidbody.velocity.x, -7.5f, -6.5f);
+	}
+
+	[Fact]
+	public void ReleaseWithoutADragHidesTheClubAndTakesNoShot()
+	{
+		string output = Play.Game(Play.Released("tap Ball", "wait 0.5", "show"));
+		Assert.DoesNotContain("Sound: putt", output);
+		Assert.Contains("StrokeText: Golpes: 0", Play.LastScreen(output));
+		Assert.False(Play.Object("Palo").active);
+		Assert.False(Play.Object("Flecha").active);
 	}
 }
