@@ -973,7 +973,7 @@ public class GameControl : MonoBehaviour
 		
 		// Initial to default parameters
 		for(int i =0;i<4;i++) {
-			players[i].reset(i,textLang.getTextInLanguage("Player",systemLang));
+			players[i].reset(i+1,textLang.getTextInLanguage("Player",systemLang));
 		}
 		
 		// Goes back to one player, which also restores the one-player scorecard textures and
@@ -1076,9 +1076,10 @@ public class GameControl : MonoBehaviour
 		if(ballClone)
 			Destroy(ballClone);
 		
+		currPlayer=1;
+		
 		createBall();
 		
-		currPlayer=1;
 		if(currPlaceBallTexture == 0) {
 			changeUpperWindowTexture(1);
 		}

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -154,5 +155,61 @@ public class RoundRulesTests
 		Assert.Contains("StrokeText: Golpes: 0", Play.LastScreen(output));
 		Assert.False(Play.Object("Palo").active);
 		Assert.False(Play.Object("Flecha").active);
+	}
+}
+
+/// <summary>The rules that group play rests on.</summary>
+public class GroupRulesTests
+{
+	static GameControl Control() { return Camera.main.GetComponent<GameControl>(); }
+
+	[Fact]
+	public void PlayerConfigShowsNextUntilTheLastPlayerAndWarnsPastTheCount()
+	{
+		Play.Game("tap GroupPlay", "tap Players2");
+		Assert.True(Play.Object("boton_proximo_roll").active);
+		Assert.False(Play.Object("boton_continuar_roll").active);
+		Play.Game("tap GroupPlay", "tap Players2", "tap boton_proximo_roll");
+		Assert.False(Play.Object("boton_proximo_roll").active);
+		Assert.True(Play.Object("boton_continuar_roll").active);
+		Assert.True(Play.Object("boton_continuar").active);
+		Assert.Equal(2, Control().getCurrPlayer());
+
+		System.IO.TextWriter console = System.Console.Out;
+		System.IO.StringWriter output = new System.IO.StringWriter();
+		System.Console.SetOut(output);
+		Control().PlayerConfig(3, Play.Object("ButtonsPlayerConfig").transform);
+		System.Console.SetOut(console);
+		Assert.Contains("Warning: Attempt to set more players than allowed", output.ToString());
+		Assert.Equal(2, Control().getCurrPlayer());
+	}
+
+	[Fact]
+	public void TakenColourIsSkippedAndCannotBeChosen()
+	{
+		Play.Game("tap GroupPlay", "tap Players3", "tap white", "tap boton_proximo_roll", "tap white");
+		Assert.Equal(1, ballColorChoice.currColorIdx);
+		Assert.Equal("orange", ballColorChoice.currColorName);
+		Vector3 p = Play.Object("colorChoiceblurbola").transform.position;
+		Assert.Equal(new[] { 0.55f, 0.30f }, new[] { p.x, p.y });
+		Play.Game("tap GroupPlay", "tap Players3", "tap gray", "tap boton_proximo_roll", "tap gray", "tap yellow");
+		Assert.Equal(5, ballColorChoice.currColorIdx);
+		Assert.Equal(new[] { 0, 0, 0, 0, 0, 0, 0, 1 }, ballColorChoice.colorsActive);
+	}
+
+	[Theory]
+	[InlineData(1, 0.457f, 0.42f, 0.292f)]
+	[InlineData(2, 0.397f, 0.4f, 0.27f)]
+	[InlineData(3, 0.335f, 0.309f, 0.18f)]
+	[InlineData(4, 0.272f, 0.309f, 0.18f)]
+	public void PlayerCountSetsTheCardTexturesAndButtonHeights(int players, float cont, float newGame, float facebook)
+	{
+		Play.Game("tap GroupPlay", "tap Players" + players);
+		Assert.Equal(players, GameControl.nPlayers);
+		Assert.Equal("es_scoreCard" + (players - 1), Play.Object("scorecard").guiTexture.texture.name);
+		Assert.Equal("es_scoreCardFinal" + (players - 1), Play.Object("scorecardFinal").guiTexture.texture.name);
+		Assert.Equal(cont, Play.Object("scorCardContinuebutton").transform.position.y);
+		Assert.Equal(newGame, Play.Object("NewGame").transform.position.y);
+		Assert.Equal(facebook, Play.Object("Facebook").transform.position.y);
 	}
 }
