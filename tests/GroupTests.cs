@@ -6,8 +6,6 @@ using Xunit;
 /// <summary>Jobs 9 to 15 (DESIGN section 8), played through the host.</summary>
 public class GroupTests
 {
-	static GameControl Control() { return Camera.main.GetComponent<GameControl>(); }
-
 	static string BallTexture() { return GameObject.FindWithTag("tBall").transform.FindChild("ballTexture").renderer.material.mainTexture.name; }
 
 	/// <summary>Two players: "Ana" on orange, then a long name that tries the taken orange; nine holes.</summary>
@@ -33,8 +31,8 @@ public class GroupTests
 		Assert.Contains("PlayerText: Jugador: Ana", screens[3]);
 		Assert.Contains("PlayerText: Jugador: BeatrizLongN", screens[4]);
 		Assert.Equal("ball0", BallTexture());
-		Assert.Equal(1, Control().players[0].getMaterialID());
-		Assert.Equal(1, Control().players[0].getScore(10));
+		Assert.Equal(1, Play.Control().players[0].getMaterialID());
+		Assert.Equal(1, Play.Control().players[0].getScore(10));
 
 		string holes18 = Play.LastScreen(Play.Game("tap GroupPlay", "tap Players1", "tap boton_continuar_roll", "tap Holes18", "wait 2.1", "show"));
 		Assert.Contains("HoleText: Hoyo: 1\n", holes18);
@@ -53,8 +51,8 @@ public class GroupTests
 		Assert.Equal(1, GameControl.nPlayers);
 		Assert.Equal(0, GameControl.idxGamePlayInstText);
 		Assert.Equal("es_gamePlayInst0", Play.Object("GamePlayInst").guiTexture.texture.name);
-		for (int i = 0; i < 4; i++) Assert.Equal("Jugador " + (i + 1), Control().players[i].getName());
-		Assert.Equal(0, Control().players[0].getTotalScore());
+		for (int i = 0; i < 4; i++) Assert.Equal("Jugador " + (i + 1), Play.Control().players[i].getName());
+		Assert.Equal(0, Play.Control().players[0].getTotalScore());
 	}
 
 	[Fact]
@@ -100,7 +98,7 @@ public class GroupTests
 
 		// With player 2 on the tee, a debug hole gives the ball player 1's colour.
 		Play.Game(twoPlayers.Concat(new[] { "send MainCamera addStroke", "enter Hole", "tap ScoreContinue", "send MainCamera DebugNext" }).ToArray());
-		Assert.Equal(1, Control().getCurrPlayer());
+		Assert.Equal(1, Play.Control().getCurrPlayer());
 		Assert.Equal("ball1", BallTexture());
 	}
 

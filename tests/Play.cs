@@ -52,6 +52,8 @@ static class Play
 	/// <summary>The text of the last screen that `show` printed.</summary>
 	public static string LastScreen(string output) { return output.Substring(output.LastIndexOf("== screen ==")); }
 
+	public static GameControl Control() { return Camera.main.GetComponent<GameControl>(); }
+
 	public static GameObject Object(string name)
 	{
 		foreach (GameObject go in Scene.Objects()) if (go.name == name) return go;

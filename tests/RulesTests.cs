@@ -161,8 +161,6 @@ public class RoundRulesTests
 /// <summary>The rules that group play rests on.</summary>
 public class GroupRulesTests
 {
-	static GameControl Control() { return Camera.main.GetComponent<GameControl>(); }
-
 	[Fact]
 	public void PlayerConfigShowsNextUntilTheLastPlayerAndWarnsPastTheCount()
 	{
@@ -173,15 +171,15 @@ public class GroupRulesTests
 		Assert.False(Play.Object("boton_proximo_roll").active);
 		Assert.True(Play.Object("boton_continuar_roll").active);
 		Assert.True(Play.Object("boton_continuar").active);
-		Assert.Equal(2, Control().getCurrPlayer());
+		Assert.Equal(2, Play.Control().getCurrPlayer());
 
 		System.IO.TextWriter console = System.Console.Out;
 		System.IO.StringWriter output = new System.IO.StringWriter();
 		System.Console.SetOut(output);
-		Control().PlayerConfig(3, Play.Object("ButtonsPlayerConfig").transform);
+		Play.Control().PlayerConfig(3, Play.Object("ButtonsPlayerConfig").transform);
 		System.Console.SetOut(console);
 		Assert.Contains("Warning: Attempt to set more players than allowed", output.ToString());
-		Assert.Equal(2, Control().getCurrPlayer());
+		Assert.Equal(2, Play.Control().getCurrPlayer());
 	}
 
 	[Fact]

@@ -22,7 +22,7 @@ namespace UnityEngine
 			public float since;
 		}
 		static readonly List<Routine> routines = new List<Routine>();
-		static readonly Dictionary<string, MethodInfo[]> methods = new Dictionary<string, MethodInfo[]>();
+		static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
 
 		/// <summary>Forgets the last scene: objects, prefabs, loaded assets, time, input and routines.</summary>
 		public static void Reset()
@@ -112,12 +112,12 @@ namespace UnityEngine
 		{
 			Type type = target.GetType();
 			MethodInfo[] found;
-			if (!methods.TryGetValue(type.FullName + "." + method, out found)) {
+			if (!methods.TryGetValue((type, method), out found)) {
 				List<MethodInfo> list = new List<MethodInfo>();
 				for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 					foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						if (m.Name == method && m.GetParameters().Length <= 1) list.Add(m);
-				methods[type.FullName + "." + method] = found = list.ToArray();
+				methods[(type, method)] = found = list.ToArray();
 			}
 			MethodInfo plain = null;
 			foreach (MethodInfo m in found) {
