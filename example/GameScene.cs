@@ -32,6 +32,37 @@ public static class GameScene
 		cam.active = true;
 	}
 
+	/// <summary>The test balls' scene: the mouse-only ball with its club and arrow prefabs, the test
+	/// ball and a wall. Returns the two balls.</summary>
+	public static GameObject[] BuildBalls()
+	{
+		Scene.Reset();
+		GameObject cam = Make("MainCamera", null, "MainCamera", 0, 10, 0);
+		cam.transform.rotation = Quaternion.Euler(90, 0, 0);
+		cam.AddComponent<Camera>();
+		GameObject club = Prefab(null, "Palo");
+		club.AddComponent<Renderer>();
+		GameObject arrow = Prefab(null, "Flecha");
+		arrow.AddComponent<Renderer>();
+
+		GameObject alone = Make("AloneBall", null, null, -1, 0, 0);
+		alone.AddComponent<Rigidbody>().isKinematic = true;
+		Box(alone, 0.1f, 0.1f);
+		Make("ballTexture", alone);
+		BallALONE a = alone.AddComponent<BallALONE>();
+		a.palo = Materials("palo");
+		a.flecha = Materials("flecha");
+		a.paloObject = club;
+		a.flechaObject = arrow;
+
+		GameObject inner = Make("InnerBall", null, null, 1, 0, 0);
+		inner.AddComponent<Rigidbody>();
+		Box(inner, 0.1f, 0.1f);
+		inner.AddComponent<BallWithInnerPhysics>();
+		Box(Make("Wall", null, "tWall", 0, 0, 3), 6, 0.2f);
+		return new GameObject[] { alone, inner };
+	}
+
 	// Helpers
 
 	static GameObject Make(string name, GameObject parent, string tag = null, float x = 0, float y = 0, float z = 0)
@@ -191,13 +222,11 @@ public static class GameScene
 		Button(play, "Banner", p).AddComponent<BannerScript>();
 
 		GameObject stats = Make("Stats", screensRoot, "tStats");
-		Picture(Make("scorecard", stats, null, 0.05f, 0.1f), p + "scoreCard0", 400, 240);
-		Picture(Make("scorecardFinal", stats, null, 0.05f, 0.1f), p + "scoreCardFinal0", 400, 240);
 		Picture(Make("Bar", stats, "tBar", 0.1f, 0.8f), p + "bar", 380, 24).gameObject.AddComponent<levelTextsResize>();
 		string[] bar = { "ParText", "tParText", "StrokeText", "tStrokeText", "HoleText", "tHoleText", "PlayerText", "tPlayerText" };
 		for (int i = 0; i < bar.Length; i += 2) Text(Make(bar[i], stats, bar[i + 1], 0.12f + 0.2f * i / 2, 0.85f), "", 0, 0).gameObject.AddComponent<fontResize>();
-		ScoreRows(Make("Score", stats, "tScore", 0.05f, 0.1f));
-		ScoreRows(Make("ScoreFinal", stats, "tScoreFinal", 0.05f, 0.1f));
+		ScoreRows(Picture(Make("scorecard", stats, "tScore", 0.05f, 0.1f), p + "scoreCard0", 400, 240).gameObject);
+		ScoreRows(Picture(Make("scorecardFinal", stats, "tScoreFinal", 0.05f, 0.1f), p + "scoreCardFinal0", 400, 240).gameObject);
 		Picture(Make("Splash", stats, "tSplashScreen", 0.25f, 0.3f), p + "splashWindow", 240, 120).gameObject.AddComponent<resizeMsnWindow>();
 		Picture(Make("Strokes", stats, "tStrokesScreen", 0.25f, 0.3f), p + "strokesWindow", 240, 120).gameObject.AddComponent<resizeMsnWindow>();
 		Picture(Make("OffCourse", stats, "tOffCourse", 0.25f, 0.3f), p + "offCourseWindow", 240, 120).gameObject.AddComponent<resizeMsnWindow>();
@@ -277,7 +306,9 @@ public static class GameScene
 		Make("Palo", ball).AddComponent<Renderer>();
 		Make("Flecha", ball).AddComponent<Renderer>();
 		Box(Make("ballZone", ball), 0.6f, 0.6f);
-		Make("ballTexture", ball).AddComponent<Renderer>();
+		GameObject texture = Make("ballTexture", ball);
+		texture.AddComponent<Renderer>();
+		texture.AddComponent<ballPlane>();
 		BallBehaviour b = ball.AddComponent<BallBehaviour>();
 		b.palo = Materials("palo");
 		b.flecha = Materials("flecha");

@@ -6,11 +6,16 @@ using UnityEngine;
 
 public class Host
 {
-	public Host(int width, int height)
+	/// <summary>The test balls, when the host plays their scene.</summary>
+	static GameObject[] balls;
+
+	public Host(int width, int height, bool ballsScene = false)
 	{
 		Screen.width = width;
 		Screen.height = height;
-		GameScene.Build();
+		balls = new GameObject[0];
+		if (ballsScene) balls = GameScene.BuildBalls();
+		else GameScene.Build();
 		Scene.Step();
 	}
 
@@ -139,7 +144,7 @@ public class Host
 	}
 
 	/// <summary>Prints each active on-screen GUI texture and text, the text fields drawn in the last
-	/// frame and the ball's position.</summary>
+	/// frame, the ball's position and each test ball's.</summary>
 	public static void Show()
 	{
 		Console.WriteLine("== screen ==");
@@ -161,5 +166,6 @@ public class Host
 		foreach (string field in GUI.drawnFields) Console.WriteLine("  text field: " + field);
 		GameObject ball = GameObject.FindWithTag("tBall");
 		Console.WriteLine("  ball: " + (ball ? ball.transform.position.ToString() : "none"));
+		foreach (GameObject b in balls) Console.WriteLine("  " + b.name + ": " + b.transform.position);
 	}
 }

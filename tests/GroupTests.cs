@@ -42,11 +42,13 @@ public class GroupTests
 	[Fact]
 	public void NewGameGoesBackToTheMainMenuWithPlayersReset()
 	{
-		string output = Play.Game(FinalCard("tap NewGame", "wait 1.9", "show", "wait 0.2", "show"));
+		string output = Play.Game(FinalCard("show", "tap NewGame", "wait 1.9", "show", "wait 0.2", "show"));
 		string[] screens = output.Split("== screen ==");
-		Assert.Contains("[StartingGameScreen]", screens[2]);
-		Assert.Contains("[PlayNow]", screens[3]);
-		Assert.DoesNotContain("[StartingGameScreen]", screens[3]);
+		Assert.Contains("[scorecardFinal] es_scoreCardFinal0", screens[2]);
+		Assert.Contains("[StartingGameScreen]", screens[3]);
+		Assert.DoesNotContain("[scorecardFinal]", screens[3]);
+		Assert.Contains("[PlayNow]", screens[4]);
+		Assert.DoesNotContain("[StartingGameScreen]", screens[4]);
 		Assert.Equal(1, GameControl.onLevel);
 		Assert.Equal(1, GameControl.nPlayers);
 		Assert.Equal(0, GameControl.idxGamePlayInstText);
@@ -124,28 +126,17 @@ public class GroupTests
 	[Fact]
 	public void MouseBallsShootByMouseDrag()
 	{
-		Host host = new Host(480, 320);
-		GameObject club = new GameObject("Club") { isPrefab = true };
-		club.AddComponent<Renderer>();
-		GameObject alone = new GameObject("AloneBall");
-		alone.AddComponent<Rigidbody>();
-		alone.AddComponent<Collider>();
-		BallALONE a = alone.AddComponent<BallALONE>();
-		a.paloObject = club;
-		a.flechaObject = club;
-		a.palo = a.flecha = Enumerable.Range(0, 10).Select(i => new Material { name = "level" + i }).ToArray();
+		Host host = new Host(480, 320, true);
+		GameObject alone = GameObject.Find("AloneBall"), inner = GameObject.Find("InnerBall");
+		host.Run("tap InnerBall");
+		Assert.Equal(Vector3.zero, inner.rigidbody.velocity);
 		host.Run("tap AloneBall");
 		host.Run("drag AloneBall 0 -100");
-		Assert.NotNull(GameObject.Find("Club"));
+		Assert.NotNull(GameObject.Find("Palo"));
 		host.Run("wait 0.2");
-		Assert.Null(GameObject.Find("Club"));
+		Assert.Null(GameObject.Find("Palo"));
 		Assert.Equal(5f, alone.rigidbody.velocity.z, 3);
 
-		GameObject inner = new GameObject("InnerBall");
-		inner.transform.position = new Vector3(2, 0, 0);
-		inner.AddComponent<Rigidbody>();
-		inner.AddComponent<Collider>();
-		inner.AddComponent<BallWithInnerPhysics>();
 		host.Run("drag InnerBall 30 40");
 		Vector3 v = inner.rigidbody.velocity;
 		Assert.Equal(new[] { -1.2f, 0, -1.6f }, new[] { v.x, v.y, v.z });

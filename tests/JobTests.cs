@@ -104,6 +104,7 @@ public class RoundTests
 		Assert.True(Ball().GetComponent<BallBehaviour>().bactive);
 		Assert.False(Play.Object("Tee").active);
 		Assert.False(Play.Object("PlaceBall").active);
+		Assert.Equal(new Vector3(0, 180, 0), Ball().transform.FindChild("ballTexture").eulerAngles);
 	}
 
 	[Fact]
@@ -151,6 +152,7 @@ public class RoundTests
 
 		string card = Play.LastScreen(output);
 		Assert.Contains("[scorCardContinuebutton]", card);
+		Assert.Contains("[scorecard] es_scoreCard0", card);
 		GameObject row = GameObject.FindWithTag("tScore").transform.FindChild("ScorePlayer1").gameObject;
 		string[] expected = { "1", "3", "3", "" };
 		Color[] colours = { Color.green, Color.red, Color.white };

@@ -132,12 +132,15 @@ namespace UnityEngine
 
 		public bool isDone {
 			get {
-				if (download != null && download.IsCompleted) {
-					if (download.IsCompletedSuccessfully) texture = new Texture2D { name = file };
+				if (download != null) {
+					// The frames run faster than real time: a fetch from this machine is done by the
+					// first frame that waits on it, or fails after a short time limit.
+					if (!((IAsyncResult)download).AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(5))) error = "Timed out";
+					else if (download.IsCompletedSuccessfully) texture = new Texture2D { name = file };
 					else error = download.Exception.GetBaseException().Message;
 					download = null;
 				}
-				return download == null;
+				return true;
 			}
 		}
 	}
