@@ -17,13 +17,9 @@ public static class GameScene
 		for (int n = 1; n <= 18; n++) BuildLevel(n, splash);
 		GameObject ball = BuildBall();
 
-		// Built inactive so that GameControl's fields are set before its Awake.
-		GameObject cam = new GameObject("MainCamera");
+		// Inactive while GameControl's fields are set, before its Awake.
+		GameObject cam = TopCamera();
 		cam.active = false;
-		cam.tag = "MainCamera";
-		cam.transform.position = new Vector3(0, 10, 0);
-		cam.transform.rotation = Quaternion.Euler(90, 0, 0);
-		cam.AddComponent<Camera>();
 		GameControl gc = cam.AddComponent<GameControl>();
 		gc.ball = ball;
 		gc.sizes = fontSizes;
@@ -33,13 +29,11 @@ public static class GameScene
 	}
 
 	/// <summary>The test balls' scene: the mouse-only ball with its club and arrow prefabs, the test
-	/// ball and a wall. Returns the two balls.</summary>
-	public static GameObject[] BuildBalls()
+	/// ball and a wall.</summary>
+	public static void BuildBalls()
 	{
 		Scene.Reset();
-		GameObject cam = Make("MainCamera", null, "MainCamera", 0, 10, 0);
-		cam.transform.rotation = Quaternion.Euler(90, 0, 0);
-		cam.AddComponent<Camera>();
+		TopCamera();
 		GameObject club = Prefab(null, "Palo");
 		club.AddComponent<Renderer>();
 		GameObject arrow = Prefab(null, "Flecha");
@@ -60,10 +54,18 @@ public static class GameScene
 		Box(inner, 0.1f, 0.1f);
 		inner.AddComponent<BallWithInnerPhysics>();
 		Box(Make("Wall", null, "tWall", 0, 0, 3), 6, 0.2f);
-		return new GameObject[] { alone, inner };
 	}
 
 	// Helpers
+
+	/// <summary>MainCamera, above the course and looking straight down.</summary>
+	static GameObject TopCamera()
+	{
+		GameObject cam = Make("MainCamera", null, "MainCamera", 0, 10, 0);
+		cam.transform.rotation = Quaternion.Euler(90, 0, 0);
+		cam.AddComponent<Camera>();
+		return cam;
+	}
 
 	static GameObject Make(string name, GameObject parent, string tag = null, float x = 0, float y = 0, float z = 0)
 	{

@@ -6,15 +6,11 @@ using UnityEngine;
 
 public class Host
 {
-	/// <summary>The test balls, when the host plays their scene.</summary>
-	static GameObject[] balls;
-
 	public Host(int width, int height, bool ballsScene = false)
 	{
 		Screen.width = width;
 		Screen.height = height;
-		balls = new GameObject[0];
-		if (ballsScene) balls = GameScene.BuildBalls();
+		if (ballsScene) GameScene.BuildBalls();
 		else GameScene.Build();
 		Scene.Step();
 	}
@@ -166,6 +162,7 @@ public class Host
 		foreach (string field in GUI.drawnFields) Console.WriteLine("  text field: " + field);
 		GameObject ball = GameObject.FindWithTag("tBall");
 		Console.WriteLine("  ball: " + (ball ? ball.transform.position.ToString() : "none"));
-		foreach (GameObject b in balls) Console.WriteLine("  " + b.name + ": " + b.transform.position);
+		foreach (GameObject go in Scene.Objects())
+			if (go.GetComponent<BallALONE>() || go.GetComponent<BallWithInnerPhysics>()) Console.WriteLine("  " + go.name + ": " + go.transform.position);
 	}
 }
