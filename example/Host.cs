@@ -43,7 +43,7 @@ public class Host
 			case "wait": Frames((int)Math.Round(Number(w[1]) / Scene.frameTime)); break;
 			case "enter": Trigger(target, "OnTriggerEnter"); break;
 			case "leave": Trigger(target, "OnTriggerExit"); break;
-			case "hit": Hit(target); break;
+			case "hit": Hit(target, w.Length > 2 ? w[2] : null); break;
 			case "send":
 				target.SendMessage(w[2], w.Length > 3 ? string.Join(" ", w, 3, w.Length - 3) : null);
 				Scene.Step();
@@ -94,10 +94,11 @@ public class Host
 		Scene.Step();
 	}
 
-	static GameObject Ball()
+	/// <summary>The object so named, or the game ball when no name is given.</summary>
+	static GameObject Ball(string name = null)
 	{
-		GameObject ball = GameObject.FindWithTag("tBall");
-		if (ball == null) Console.WriteLine("No ball in play");
+		GameObject ball = name == null ? GameObject.FindWithTag("tBall") : GameObject.Find(name);
+		if (ball == null) Console.WriteLine(name == null ? "No ball in play" : "No object named " + name);
 		return ball;
 	}
 
@@ -113,9 +114,9 @@ public class Host
 
 	/// <summary>The ball and the object collide: OnCollisionEnter and OnCollisionStay go to both, with
 	/// the normal of the object's box face that is nearest the ball.</summary>
-	static void Hit(GameObject other)
+	static void Hit(GameObject other, string ballName)
 	{
-		GameObject ball = Ball();
+		GameObject ball = Ball(ballName);
 		if (ball == null) return;
 		Vector3 d = ball.transform.position - other.transform.position, s = other.collider.size;
 		float ax = Math.Abs(d.x / s.x), ay = Math.Abs(d.y / s.y), az = Math.Abs(d.z / s.z);

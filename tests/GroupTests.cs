@@ -140,5 +140,10 @@ public class GroupTests
 		host.Run("drag InnerBall 30 40");
 		Vector3 v = inner.rigidbody.velocity;
 		Assert.Equal(new[] { -1.2f, 0, -1.6f }, new[] { v.x, v.y, v.z });
+
+		host.Run("drag InnerBall 0 -40");
+		Assert.Equal(new Vector3(0, 0, 2), inner.rigidbody.velocity);
+		host.Run("hit Wall InnerBall");
+		Assert.Equal(new Vector3(0, 0, -2), inner.rigidbody.velocity);
 	}
 }
