@@ -164,6 +164,7 @@ public class BallBehaviour : touchControl {
 			
 			posIni.x = userPos.x;
 			posIni.z = userPos.y;
+			dirDisparo = Vector3.zero;
 			
 			ajDisparo = true;
 			

@@ -17,7 +17,7 @@ public class BallWithInnerPhysics : MonoBehaviour {
 	void Update () {
 		if(moving){
 			// The velocity is set once, on the frame after release.
-			rigidbody.velocity = ForceScale*dirDisparo;
+			rigidbody.velocity = ForceScale*dirDisparo.normalized;
 			moving = false;
 		}
 	}
@@ -42,13 +42,13 @@ public class BallWithInnerPhysics : MonoBehaviour {
 	void iniciarDisparo(){
 		posIni.x = Input.mousePosition.x;
 		posIni.z = Input.mousePosition.y;
+		dirDisparo = Vector3.zero;
 		
 		ajDisparo = true;
 	}
 	
 	void ajustarDisparo(){
 		dirDisparo = posIni - new Vector3(Input.mousePosition.x,0,Input.mousePosition.y);
-		dirDisparo = dirDisparo.normalized;
 	}
 	
 	void finalizarDisparo(){

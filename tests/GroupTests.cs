@@ -145,5 +145,7 @@ public class GroupTests
 		Assert.Equal(new Vector3(0, 0, 2), inner.rigidbody.velocity);
 		host.Run("hit Wall InnerBall");
 		Assert.Equal(new Vector3(0, 0, -2), inner.rigidbody.velocity);
+		host.Run("tap InnerBall");
+		Assert.Equal(new Vector3(0, 0, -2), inner.rigidbody.velocity);
 	}
 }

@@ -54,6 +54,15 @@ static class Play
 
 	public static GameControl Control() { return Camera.main.GetComponent<GameControl>(); }
 
+	/// <summary>One frame with a touch dy pixels above the object on the screen, in the given phase.</summary>
+	public static void Touch(GameObject go, float dy, TouchPhase phase)
+	{
+		Vector3 p = Camera.main.WorldToScreenPoint(go.transform.position);
+		Input.touches = new[] { new Touch { position = new Vector2(p.x, p.y + dy), phase = phase } };
+		Scene.Step();
+		Input.touches = new Touch[0];
+	}
+
 	public static GameObject Object(string name)
 	{
 		foreach (GameObject go in Scene.Objects()) if (go.name == name) return go;

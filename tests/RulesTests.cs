@@ -155,6 +155,15 @@ public class RoundRulesTests
 		Assert.Contains("StrokeText: Golpes: 0", Play.LastScreen(output));
 		Assert.False(Play.Object("Palo").active);
 		Assert.False(Play.Object("Flecha").active);
+
+		// A quick tap after a shot, released on the frame after the press: the last shot's drag is not used again.
+		Play.Game(Play.Released("drag Ball 0 -7", "wait 5"));
+		GameObject ball = GameObject.FindWithTag("tBall");
+		Play.Touch(ball, 0, TouchPhase.Began);
+		Play.Touch(ball, 0, TouchPhase.Ended);
+		for (int i = 0; i < 25; i++) Scene.Step();
+		Assert.True(ball.rigidbody.IsSleeping());
+		Assert.False(Play.Object("Palo").active);
 	}
 }
 
