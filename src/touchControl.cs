@@ -68,6 +68,8 @@ public class touchControl : MonoBehaviour {
 				tState = touchStates.up;
 				return true;
 			}
+			// A touch that the system cancels ends the gesture without a release.
+			if(currTouch.phase == TouchPhase.Canceled)	tState = touchStates.up;
 			return false;
 		}
 		return false;

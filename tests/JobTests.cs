@@ -118,6 +118,17 @@ public class RoundTests
 		Assert.Contains("StrokeText: Golpes: 1", Play.LastScreen(output));
 		Assert.True(Ball().transform.position.z > -1);
 
+		// A touch that the system cancels: the next press aims afresh.
+		Play.Game(Play.Released());
+		Play.Touch(Ball(), 8, TouchPhase.Began);
+		Play.Touch(Ball(), 8, TouchPhase.Canceled);
+		for (int i = 0; i < 25; i++) Scene.Step();
+		Play.Touch(Ball(), 0, TouchPhase.Began);
+		Play.Touch(Ball(), -35, TouchPhase.Moved);
+		Play.Touch(Ball(), -35, TouchPhase.Ended);
+		for (int i = 0; i < 10; i++) Scene.Step();
+		Assert.InRange(Ball().rigidbody.velocity.z, 3.3f, 3.75f);
+
 		Play.Game(Play.Released("drag Ball 0 -10", "wait 0.3", "hit Wall"));
 		Assert.True(Ball().rigidbody.velocity.z < 0);
 
