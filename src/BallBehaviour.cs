@@ -300,9 +300,8 @@ public class BallBehaviour : touchControl {
 	
 	void OnCollisionEnter(Collision collision){
 		if(collision.collider.gameObject.tag == "tWall" && Time.time > CollisionTimer){
-			// Random.Range on floats gives values from 1 to 5, which floor to indices 1 to 4; a
-			// value of exactly 5 would need sounds[5].
-			float randSD1 = Random.Range(1.0f, 5.0f);
+			// Random.Range on ints gives 1 to 4, the indices of the wall sounds.
+			float randSD1 = Random.Range(1, 5);
 			int soundToPlayIdx = Mathf.FloorToInt(randSD1);
 			
 			AudioSource.PlayClipAtPoint(sounds[soundToPlayIdx], Camera.main.transform.position);

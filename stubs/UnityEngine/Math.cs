@@ -72,5 +72,7 @@ namespace UnityEngine
 		static readonly System.Random rng = new System.Random();
 		/// <summary>A float between min and max, both included.</summary>
 		public static float Range(float min, float max) { return min + (float)(rng.Next(int.MaxValue) / (double)(int.MaxValue - 1)) * (max - min); }
+		/// <summary>An int from min up to max, max left out.</summary>
+		public static int Range(int min, int max) { return rng.Next(min, max); }
 	}
 }
