@@ -86,7 +86,8 @@ public class Host
 		Input.touches = new Touch[0];
 	}
 
-	static void Touch(Vector2 position, TouchPhase phase, GameObject mouseTarget, string mouseMessage)
+	/// <summary>One frame with a single touch; the mouse message, if any, goes to the target.</summary>
+	public static void Touch(Vector2 position, TouchPhase phase, GameObject mouseTarget, string mouseMessage)
 	{
 		Input.touches = new Touch[] { new Touch { position = position, phase = phase } };
 		Input.mousePosition = position;

@@ -301,8 +301,7 @@ public class BallBehaviour : touchControl {
 	void OnCollisionEnter(Collision collision){
 		if(collision.collider.gameObject.tag == "tWall" && Time.time > CollisionTimer){
 			// Random.Range on ints gives 1 to 4, the indices of the wall sounds.
-			float randSD1 = Random.Range(1, 5);
-			int soundToPlayIdx = Mathf.FloorToInt(randSD1);
+			int soundToPlayIdx = Random.Range(1, 5);
 			
 			AudioSource.PlayClipAtPoint(sounds[soundToPlayIdx], Camera.main.transform.position);
 			foreach(ContactPoint contact in collision.contacts){

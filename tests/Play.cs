@@ -58,8 +58,7 @@ static class Play
 	public static void Touch(GameObject go, float dy, TouchPhase phase)
 	{
 		Vector3 p = Camera.main.WorldToScreenPoint(go.transform.position);
-		Input.touches = new[] { new Touch { position = new Vector2(p.x, p.y + dy), phase = phase } };
-		Scene.Step();
+		Host.Touch(new Vector2(p.x, p.y + dy), phase, null, null);
 		Input.touches = new Touch[0];
 	}
 
